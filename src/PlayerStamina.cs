@@ -18,9 +18,8 @@ public class PlayerStamina : MonoBehaviour {
 	void OnGUI(){
 		GUI.Label(new Rect(20, 30, 140, 22),BackLifeBar);
 		
-		GUI.color = PlayerStaminaColor;
-		// Set after use, so the very first frame draws with the previous GUI color.
 		PlayerStaminaColor = Color.yellow;
+		GUI.color = PlayerStaminaColor;
 		
 		// Draws Stamina+1 segments 8 pixels apart, so 15 stamina shows 16.
 		for (int i = 0; i <= Stamina; i++){
