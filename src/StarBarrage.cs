@@ -15,9 +15,7 @@ public class StarBarrage : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-	  // Multiplied by deltaTime here and again each frame, so the speed depends on the first
-	  // frame's length.
-	  SlideSpeed = Random.Range(SlideSpeedMin  , SlideSpeedMax) * Time.deltaTime;
+	  SlideSpeed = Random.Range(SlideSpeedMin  , SlideSpeedMax);
 	
 	}
 	
