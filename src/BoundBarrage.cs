@@ -72,10 +72,8 @@ public class BoundBarrage : MonoBehaviour {
 		// which would divide by zero below.
 		length = RandomX * RandomX + RandomY * RandomY;//XとYそれぞれの二乗の和
 		
-		// Squares lose the sign, so the start impulse always points up and right; e.g. X=0.6,
-		// Y=0.8 gives 0.36 and 0.64, summing to 1.
-		unitX = (RandomX * RandomX) / length;//それぞれのXとYをlengthでわる
-		unitY = (RandomY * RandomY) / length;
+		unitX = RandomX / length;//それぞれのXとYをlengthでわる
+		unitY = RandomY / length;
 	
 		Vector2 AddForce = new Vector2( unitX * 3 , unitY * 3 );//unitXと*３した値入れて弾く
 		rigidbody2D.AddForce(AddForce, ForceMode2D.Impulse);

@@ -126,9 +126,7 @@ public class UFO1 : MonoBehaviour {
 
 		patern2Flag = true;
 
-		// With <= and the counter starting at 0, pat2BarrageNum + 1 shots are fired, e.g. 3 gives
-		// 4 shots.
-		if (pat2Counter <= pat2BarrageNum) {
+		if (pat2Counter < pat2BarrageNum) {
 			GetComponent<AudioSource>().PlayOneShot(boundBarrage);											//バウンドの音再生
 			Instantiate (BoundBarrage, transform.position, Quaternion.identity);							//バウンド発射
 			pat2Counter ++;
