@@ -126,4 +126,127 @@ public class BossTests : Stage {
 		}
 		Assert.Equal (5, bullet.GetComponent<AudioSource> ().played.Count);
 	}
+
+	[Fact]
+	public void LastBossChangesPatternsAsItsHpFallsAndClearsAtZero () {
+		LastBoss boss = LastBossStage ();
+		Animator animator = boss.GetComponent<Animator> ();
+		AudioSource audio = boss.GetComponent<AudioSource> ();
+		boss.HP = 4;
+		boss.Patern1to2 = 3;
+		boss.Patern2to3 = 2;
+		boss.Patern3to4 = 1;
+		boss.Attack = new AudioClip ();
+		boss.Attacked = new AudioClip ();
+		boss.destroy = new AudioClip ();
+		Frames (2);
+		Assert.Empty (animator.triggers);
+		boss.KesigomuChan.transform.position = new Vector3 (-7, -3, 0);
+		Frames (4);
+		Assert.Equal (new[] { "Attack" }, animator.triggers);
+		Assert.Equal (new[] { boss.Attack }, audio.played);
+		Assert.Single (All ("Fire(Clone)"));
+		Frames (9);
+		Assert.Empty (All ("Fire(Clone)"));
+		GameObject[] ring = All ("FireBarrage(Clone)");
+		Assert.Equal (new[] { 15, 60, 105, 150, 195, 240, 285, 330 }, ring.Select (fire => (int)System.Math.Round (Angle (fire.transform.rotation))).OrderBy (angle => angle));
+		Assert.InRange (ring[0].transform.position.x, -7.3f, 5);
+		Assert.InRange (ring[0].transform.position.y, 0, 4);
+		Frames (4);
+		Assert.Equal (2, animator.triggers.Count (trigger => trigger == "Attack"));
+		Assert.Empty (All ("Thunder(Clone)"));
+
+		Host.Contact (boss.gameObject, Tagged ("Shoot"));
+		Assert.Equal (3, boss.HP);
+		Assert.Equal (0.5f, Alpha (boss.gameObject));
+		Assert.Equal (boss.Attacked, audio.played.Last ());
+		Frames (2);
+		Assert.Equal (1f, Alpha (boss.gameObject));
+		Assert.Contains ("Attacked", animator.triggers);
+		Frames (14);
+		Assert.Empty (All ("Thunder(Clone)"));
+		Frames (1);
+		Assert.Single (All ("Thunder(Clone)"));
+		Host.Contact (boss.gameObject, Tagged ("Shoot"));
+		Frames (13);
+		Assert.Single (All ("Wind(Clone)"));
+		Frames (24);
+		Assert.Empty (All ("Wind(Clone)"));
+		Assert.Single (All ("WindBarrage(Clone)"));
+		Host.Contact (boss.gameObject, Tagged ("Shoot"));
+		Frames (1);
+		Host.Contact (boss.gameObject, Tagged ("Shoot"));
+		Frames (1);
+		Assert.Equal (new[] { "Attacked", "Attacked", "Attacked", "Attacked", "Death" }, animator.triggers.Where (trigger => trigger != "Attack"));
+		Assert.Contains (boss.destroy, audio.played);
+		Frames (40);
+		Assert.False (boss.ClearFlag);
+		Frames (1);
+		Assert.True (boss.ClearFlag);
+		Frames (1);
+		Assert.Empty (All ("WindBarrage(Clone)"));
+	}
+
+	[Fact]
+	public void LastBossBulletsStrikeBlowAndDrift () {
+		LastBoss boss = LastBossStage ();
+		GameObject thunder = (GameObject)Object.Instantiate (boss.ThunderCharBarrage, new Vector3 (), Quaternion.identity);
+		GameObject fallen = (GameObject)Object.Instantiate (boss.ThunderCharBarrage, new Vector3 (), Quaternion.identity);
+		Object.Instantiate (boss.WindCharBarrage, new Vector3 (), Quaternion.identity);
+		Frames (9);
+		Assert.Equal (6, thunder.transform.position.y);
+		Assert.InRange (thunder.transform.position.x, -8, 8);
+		Assert.Empty (All ("Wind(Clone)"));
+		GameObject wind = GameObject.Find ("WindBarrage(Clone)");
+		Assert.Equal (new Vector3 (3, -2, 0), wind.transform.position);
+		Frames (1);
+		Assert.Equal (5.875f, thunder.transform.position.y);
+		Host.Contact (fallen, Tagged ("Destroy"));
+		Assert.DoesNotContain (fallen, Host.objects);
+		Host.Contact (thunder, Tagged ("Player"));
+		GameObject bolt = GameObject.Find ("Bolt(Clone)");
+		Assert.Equal (5.875f - 1.35f, bolt.transform.position.y, 4);
+		Frames (1);
+		Assert.Equal (5.875f, thunder.transform.position.y);
+		Frames (2);
+		Assert.DoesNotContain (thunder, Host.objects);
+		Assert.DoesNotContain (bolt, Host.objects);
+
+		Frames (1);
+		GameObject leaf = GameObject.Find ("Leaf(Clone)");
+		Vector3 dropped = leaf.transform.position;
+		Assert.Equal (new Vector3 (wind.transform.position.x, -4.2f, 0), dropped);
+		Frames (12);
+		Assert.Equal (-2.1f, wind.transform.position.y, 4);
+		Assert.InRange (wind.transform.position.x, -3, 6);
+		Assert.True (leaf.transform.position.y > dropped.y + 1);
+		Assert.True (leaf.transform.position.x > dropped.x + 2);
+		Frames (47);
+		float smallest = leaf.transform.localScale.x;
+		Assert.InRange (smallest, 0.3f, 0.4f);
+		Frames (30);
+		Assert.True (leaf.transform.localScale.x > smallest);
+		Host.Contact (leaf, Tagged ("Barrage"));
+		Assert.Contains (leaf, Host.objects);
+		Host.Contact (leaf, Tagged ("Shoot"));
+		Assert.DoesNotContain (leaf, Host.objects);
+		boss.ClearFlag = true;
+		Frames (1);
+		Assert.DoesNotContain (wind, Host.objects);
+	}
+
+	// The last stage: the boss "EnpituChan" with its bullet templates, and the player far left.
+	static LastBoss LastBossStage () {
+		LastBoss boss = new GameObject ("EnpituChan", typeof (LastBoss), typeof (Animator), typeof (AudioSource), typeof (Renderer)).GetComponent<LastBoss> ();
+		boss.KesigomuChan = new GameObject ("KesigomuChan");
+		boss.KesigomuChan.transform.position = new Vector3 (-8, -3, 0);
+		boss.FireCharBarrage = Host.Prefab ("Fire", typeof (FireCharBarrage));
+		boss.FireCharBarrage.GetComponent<FireCharBarrage> ().FireBarrage = Host.Prefab ("FireBarrage");
+		boss.ThunderCharBarrage = Host.Prefab ("Thunder", typeof (ThunderCharBarrage));
+		boss.ThunderCharBarrage.GetComponent<ThunderCharBarrage> ().Thunder = Host.Prefab ("Bolt", typeof (Thunder));
+		boss.WindCharBarrage = Host.Prefab ("Wind", typeof (WindCharBarrage));
+		boss.WindCharBarrage.GetComponent<WindCharBarrage> ().WindBarrage = Host.Prefab ("WindBarrage", typeof (WindBarrage));
+		boss.WindCharBarrage.GetComponent<WindCharBarrage> ().WindBarrage.GetComponent<WindBarrage> ().LeafBarrage = Host.Prefab ("Leaf", typeof (LeafBarrage));
+		return boss;
+	}
 }

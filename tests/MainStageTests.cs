@@ -100,10 +100,8 @@ public class MainStageTests : Stage {
 		player.transform.position = new Vector3 (0, 0, 0);
 		Frames (4);
 		GameObject bullet = All ("Barrage(Clone)").Single ();
-		Quaternion turn = bullet.transform.rotation;
-		float angle = (float)System.Math.Atan2 (turn.z, turn.w) * 360 / (float)System.Math.PI;
-		Assert.InRange (angle, 0, 90);
-		Vector3 flown = turn * new Vector3 (0, -0.75f, 0);
+		Assert.InRange (Angle (bullet.transform.rotation), 0, 90);
+		Vector3 flown = bullet.transform.rotation * new Vector3 (0, -0.75f, 0);
 		Assert.Equal (flown.x, bullet.transform.position.x, 4);
 		Assert.Equal (flown.y, bullet.transform.position.y, 4);
 		Frames (4);

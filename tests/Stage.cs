@@ -37,6 +37,11 @@ public abstract class Stage {
 		return Host.objects.Where (obj => obj.name == name).ToArray ();
 	}
 
+	// Degrees about the z axis, 0 to 360.
+	protected static float Angle (Quaternion turn) {
+		return ((float)System.Math.Atan2 (turn.z, turn.w) * 360 / (float)System.Math.PI + 360) % 360;
+	}
+
 	protected static float Alpha (GameObject obj) {
 		return obj.GetComponent<Renderer> ().material.color.a;
 	}
