@@ -152,7 +152,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Coroutine {
+	class Coroutine {
 		readonly IEnumerator routine;
 		int frame;
 		double until;
