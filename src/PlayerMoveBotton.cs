@@ -25,9 +25,9 @@ public class PlayerMoveBotton : MonoBehaviour {
   public Texture ButtonShoot;
 
   /// <summary>
-  /// Set once when the object is created, so later screen size changes do not resize the buttons.
+  /// Set once in Start, so later screen size changes do not resize the buttons.
   /// </summary>
-  int ButtonSize = Screen.width /16;
+  int ButtonSize;
 	
 
 
@@ -36,6 +36,7 @@ public class PlayerMoveBotton : MonoBehaviour {
 
     animator = gameObject.GetComponent<Animator>();
     playerStamina = gameObject.GetComponent<PlayerStamina>();
+    ButtonSize = Screen.width /16;
   }
 
 
@@ -98,28 +99,29 @@ public class PlayerMoveBotton : MonoBehaviour {
      
       }
 
-      // Unlike the keyboard version, shooting here never changes Stamina, since PlayerStamina
-      // lowers it only on the Space key.
+      // Like the Space key, each shot costs one Stamina.
       if (GUI.Button(new Rect(Screen.width / 24 , Screen.height * 13 / 18 , ButtonSize * 2 , ButtonSize *2) , ButtonShoot
       ) && playerStamina.Stamina >= 0)　//射撃ボタン
 	  {
+
+	   playerStamina.Stamina --;
 
 	   AddPos = new Vector3(transform.localScale.x * 3.0f / 5,0,0);
 
        Instantiate(Shoot , transform.position + AddPos , Quaternion.identity);//射撃弾を撃つ仕組み
 
       }
-   
-   }
-  // Update is called once per frame
-  void Update () {
 
-      // GUI buttons are called here from Update, outside OnGUI.
+      // GUI buttons work only inside OnGUI, so this check is made here and not in Update.
       if (!GUI.RepeatButton (new Rect (Screen.width * 11 / 16, Screen.height * 13 / 18, ButtonSize * 2, ButtonSize * 2),ButtonLeft)
       && !GUI.RepeatButton (new Rect (Screen.width * 5 / 6, Screen.height * 13 / 18, ButtonSize * 2, ButtonSize * 2) , ButtonRight)){
       //左右どっちも移動入力無しだったら待機モードに変更
         animator.SetBool("PlayerRun", false);
       }
+   
+   }
+  // Update is called once per frame
+  void Update () {
 
     
     

@@ -70,6 +70,8 @@ public class UFO1 : MonoBehaviour {
 		                             Random.Range (areaBottomRight.position.y, areaTopLeft.position.y),
 		                             transform.position.z);
 			StartCoroutine (MoveXY (toPos));
+		} else if (!to_position.Equals (BasePos)) {
+			StartCoroutine (MoveXY (BasePos));						//ランダム移動が終わったら初期位置に戻る
 		}
 	}
 	//UFOが攻撃をくらって減るHP
@@ -114,6 +116,7 @@ public class UFO1 : MonoBehaviour {
 	//HP２
 	IEnumerator patern1_2(){
 		BarrageFlag = false;
+		RandomMoveFlag = false;											//ランダム移動を止める
 		toPos = BasePos;												//UFO初期位置に戻す
 		patern2Flag = false;											//パターン2開始
 		yield return null;

@@ -82,7 +82,8 @@ public class BossTests : Stage {
 		Frames (2);
 		Assert.Equal (1f, Alpha (ufo));
 		Assert.False (boss.BarrageFlag);
-		Frames (16);
+		Frames (32);
+		Assert.Equal (new Vector3 (), ufo.transform.position);
 		Assert.Equal (2, All ("UFOBarrage(Clone)").Length);
 		Assert.Equal (2, All ("BoundBarrage(Clone)").Length);
 		Assert.Equal (2, audio.played.Count (clip => clip == boss.boundBarrage));

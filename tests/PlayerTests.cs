@@ -76,6 +76,8 @@ public class PlayerTests : Stage {
 		PlayerMoveBotton move = player.GetComponent<PlayerMoveBotton> ();
 		move.PlayerSpeed = 4;
 		move.Shoot = Host.Prefab ("Shoot");
+		PlayerStamina stamina = player.GetComponent<PlayerStamina> ();
+		stamina.RecoveryStaminaSpeed = 100;
 		float y = Screen.height * 13 / 18 + 1;
 		Host.touch = new Vector2 (Screen.width * 11 / 16 + 1, y);
 		Frames (1);
@@ -89,9 +91,14 @@ public class PlayerTests : Stage {
 		Frames (2);
 		Assert.Equal (10, player.GetComponent<Rigidbody2D> ().velocity.y);
 		Assert.False (player.GetComponent<Animator> ().GetBool ("PlayerRun"));
-		Host.touch = new Vector2 (Screen.width / 24 + 1, y);
-		Frames (2);
-		Assert.Single (All ("Shoot(Clone)"));
+		for (int i = 0; i < 3; i++) {
+			Host.touch = new Vector2 (Screen.width / 24 + 1, y);
+			Frames (1);
+			Host.touch = null;
+			Frames (1);
+		}
+		Assert.Equal (2, All ("Shoot(Clone)").Length);
+		Assert.Equal (-1, stamina.Stamina);
 	}
 
 	[Fact]

@@ -39,8 +39,16 @@ namespace UnityEngine {
 	}
 
 	public static class Screen {
-		public static int width = 960;
-		public static int height = 540;
+		// The engine refuses the size while a script is constructed (its field initializers included).
+		internal static bool constructing;
+
+		public static int width { get { return Size (960); } }
+		public static int height { get { return Size (540); } }
+
+		static int Size (int size) {
+			if (constructing) throw new InvalidOperationException ("Screen is not allowed to be called from a MonoBehaviour constructor, call it in Awake or Start instead.");
+			return size;
+		}
 	}
 
 	public static class GUI {
@@ -48,6 +56,8 @@ namespace UnityEngine {
 		// The stand-in's own: the labels drawn in this frame, each with the colour it was drawn in.
 		public static readonly List<(Rect rect, Texture image, Color color)> labels = new List<(Rect, Texture, Color)> ();
 		static Vector2? held, before;
+		// GUI functions work only inside OnGUI.
+		internal static bool drawing;
 
 		internal static void Hold (Vector2? point) {
 			before = held;
@@ -56,6 +66,7 @@ namespace UnityEngine {
 		}
 
 		public static void Label (Rect position, Texture image) {
+			Drawing ();
 			labels.Add ((position, image, color));
 		}
 
@@ -65,7 +76,12 @@ namespace UnityEngine {
 		}
 
 		public static bool RepeatButton (Rect position, Texture image) {
+			Drawing ();
 			return held.HasValue && position.Contains (held.Value);
+		}
+
+		static void Drawing () {
+			if (!drawing) throw new ArgumentException ("You can only call GUI functions from inside OnGUI.");
 		}
 	}
 

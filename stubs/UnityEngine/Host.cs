@@ -64,8 +64,13 @@ namespace UnityEngine {
 			foreach (MonoBehaviour script in Scripts ()) {
 				script.ResumeCoroutines ();
 			}
-			foreach (MonoBehaviour script in Scripts ().Where (script => script.started)) {
-				script.Send ("OnGUI");
+			GUI.drawing = true;
+			try {
+				foreach (MonoBehaviour script in Scripts ().Where (script => script.started)) {
+					script.Send ("OnGUI");
+				}
+			} finally {
+				GUI.drawing = false;
 			}
 			EndFrame ();
 		}

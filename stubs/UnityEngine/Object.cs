@@ -54,7 +54,13 @@ namespace UnityEngine {
 
 		// The host's own: how a scene is put together.
 		public Component AddComponent (Type type) {
-			Component component = (Component)Activator.CreateInstance (type);
+			Screen.constructing = true;
+			Component component;
+			try {
+				component = (Component)Activator.CreateInstance (type);
+			} finally {
+				Screen.constructing = false;
+			}
 			component.gameObject = this;
 			components.Add (component);
 			return component;
