@@ -120,10 +120,4 @@ public class PlayerMoveBotton : MonoBehaviour {
       }
    
    }
-  // Update is called once per frame
-  void Update () {
-
-    
-    
-  }
 }
