@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-//完成
-
 //プレイヤー体力処理スクリプト
 public class PlayerHP :MonoBehaviour{
 
