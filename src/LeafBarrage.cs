@@ -7,7 +7,7 @@ public class LeafBarrage : MonoBehaviour {
 	
 	float Xplus;//XのPositionを移動させる
 	float Xplus_plus;　//Xplusに加算される数 
-	float  num;
+	float  SwayWiden;
 	int counter = 1;
 	
 	float LeafScale = 1.2f;　//一枚の葉っぱの大きさ
@@ -50,16 +50,16 @@ public class LeafBarrage : MonoBehaviour {
 	   
 	   LeafScale = LeafScale - Scaleplus;
 	   
-	   // At frame 60 the sway reverses and the scale turns to growing; num adds 0.02 each
+	   // At frame 60 the sway reverses and the scale turns to growing; SwayWiden adds 0.02 each
 	   // half-cycle, so the sway widens.
 	   if (counter == 60){
-	     Xplus_plus = 0.1f + num;
-		 num = num + 0.02f;
+	     Xplus_plus = 0.1f + SwayWiden;
+		 SwayWiden = SwayWiden + 0.02f;
 		 Scaleplus = Scaleplus * -1;
 	   }
 	   if (counter == 120){
-	     Xplus_plus = -0.1f - num;
-	     num = num + 0.02f;
+	     Xplus_plus = -0.1f - SwayWiden;
+	     SwayWiden = SwayWiden + 0.02f;
 		 // Resetting to 0 makes the increment below restart the cycle at 1.
 		 counter = 0;
 		 Scaleplus = Scaleplus * -1;
